@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+
+public class GameDispatcher{
+
+	public static int stack = 0;
+
+	public static Dictionary<GameEventName,List<Action>> emptyEvents;
+	public static Dictionary<GameEventName,List<Action<object[]>>> argsEvents;
+
+
+
+	public static void Add(GameEventName eName,Action proc){
+		if(emptyEvents == null){
+			emptyEvents = new Dictionary<GameEventName,List<Action>>();
+		}
+		if(!emptyEvents.ContainsKey(eName)){
+			List<Action> newListAction = new List<Action>();
+			emptyEvents.Add(eName,newListAction);
+		}
+
+		emptyEvents[eName].Add(proc);
+
+	}
+
+	public static void Add(GameEventName eName,Action<object[]> proc){
+		if(argsEvents == null){
+			argsEvents = new Dictionary<GameEventName,List<Action<object[]>>>();
+		}
+		if(!argsEvents.ContainsKey(eName)){
+			List<Action<object[]>> newListAction = new List<Action<object[]>>();
+			argsEvents.Add(eName,newListAction);
+		}
+		
+		argsEvents[eName].Add(proc);
+	}
+
+	/// <summary>
+	/// The stack counts nested dispatches. Handlers may raise further events while these lists are
+	/// being iterated.
+	/// </summary>
+	public static void GameEvent(GameEventName eName, params object[] args){
+		stack ++;
+		if(emptyEvents != null && emptyEvents.ContainsKey(eName)){
+
+
+			foreach(Action item in  emptyEvents[eName]){
+				// Handlers whose target's ToString gives "null" are skipped, not called.
+				if(item.Target.ToString() != "null"){
+					item();
+				}
+			
+			}
+		}
+
+		if(argsEvents != null && argsEvents.ContainsKey(eName)){
+			foreach(Action<object[]> item in  argsEvents[eName]){
+				if(item.Target.ToString() != "null"){
+					item(args);
+				}
+				
+			}
+		}
+
+
+
+		stack --;
+		// Such entries are purged only after the outermost dispatch finishes. Removing them during
+		// a foreach would make the enumerator throw.
+		if(stack == 0){
+			if(emptyEvents != null){
+				foreach(List<Action> item in emptyEvents.Values){
+					item.RemoveAll(delegate(Action item2) {return item2.Target.ToString() == "null";});
+				}
+			}
+
+			if(argsEvents != null){
+				foreach(List<Action<object[]>> item in argsEvents.Values){
+					item.RemoveAll(delegate(Action<object[]> item2) {return item2.Target.ToString() == "null";});
+				}
+			}
+		}
+	}
+}
