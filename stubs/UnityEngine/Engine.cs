@@ -27,7 +27,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (GameObject item in scene)
+			foreach (GameObject item in scene.ToArray())
 			{
 				Kill(item);
 			}
