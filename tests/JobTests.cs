@@ -72,7 +72,7 @@ public class JobTests : SceneTest
 	public void PlayLaysOutANewRound()
 	{
 		Run("wait 1", "click menu.Play");
-		Assert.EndsWith("Ad: banner hidden", output.ToString().Split("-- ")[^2].Trim());
+		Assert.Equal(3, output.ToString().Split("Ad: banner hidden").Length);
 		Assert.NotNull(Camera.main);
 		List<Platforma> platforms = Platforms();
 		Assert.Equal(6, platforms.Count);

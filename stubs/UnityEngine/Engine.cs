@@ -19,7 +19,7 @@ namespace UnityEngine
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		private static List<KeyValuePair<MonoBehaviour, IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-		private static Dictionary<IEnumerator, float> waits = new Dictionary<IEnumerator, float>();
+		private static List<float> resumeTimes = new List<float>();
 		private static bool loaded;
 
 		/// <summary>
@@ -34,6 +34,7 @@ namespace UnityEngine
 			scene.Clear();
 			destroys.Clear();
 			routines.Clear();
+			resumeTimes.Clear();
 			Resources.assets.Clear();
 			PlayerPrefs.values = null;
 			Time.time = 0;
@@ -91,12 +92,14 @@ namespace UnityEngine
 			}
 			Physics2D.Step(Time.deltaTime);
 			Run(scripts, "Update");
-			foreach (var item in routines.ToArray())
+			for (int i = routines.Count - 1; i >= 0; i--)
 			{
-				if (Live(item.Key) && Time.time >= waits[item.Value])
+				if (Live(routines[i].Key) && Time.time >= resumeTimes[i])
 				{
-					routines.Remove(item);
-					Resume(item);
+					var routine = routines[i];
+					routines.RemoveAt(i);
+					resumeTimes.RemoveAt(i);
+					Resume(routine);
 				}
 			}
 			Run(scripts, "LateUpdate");
@@ -133,7 +136,7 @@ namespace UnityEngine
 			if (routine.Value.MoveNext())
 			{
 				WaitForSeconds wait = routine.Value.Current as WaitForSeconds;
-				waits[routine.Value] = Time.time + (wait == null ? 0 : wait.seconds);
+				resumeTimes.Add(Time.time + (wait == null ? 0 : wait.seconds));
 				routines.Add(routine);
 			}
 		}
