@@ -18,8 +18,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
-		private static List<KeyValuePair<MonoBehaviour, IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-		private static List<float> resumeTimes = new List<float>();
+		private static List<Routine> routines = new List<Routine>();
 		private static bool loaded;
 
 		/// <summary>
@@ -34,7 +33,6 @@ namespace UnityEngine
 			scene.Clear();
 			destroys.Clear();
 			routines.Clear();
-			resumeTimes.Clear();
 			Resources.assets.Clear();
 			PlayerPrefs.values = null;
 			Time.time = 0;
@@ -92,14 +90,12 @@ namespace UnityEngine
 			}
 			Physics2D.Step(Time.deltaTime);
 			Run(scripts, "Update");
-			for (int i = routines.Count - 1; i >= 0; i--)
+			foreach (Routine item in routines.ToArray())
 			{
-				if (Live(routines[i].Key) && Time.time >= resumeTimes[i])
+				if (Live(item.owner) && Time.time >= item.resumeTime)
 				{
-					var routine = routines[i];
-					routines.RemoveAt(i);
-					resumeTimes.RemoveAt(i);
-					Resume(routine);
+					routines.Remove(item);
+					Resume(item.owner, item.steps);
 				}
 			}
 			Run(scripts, "LateUpdate");
@@ -131,13 +127,22 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Resume(KeyValuePair<MonoBehaviour, IEnumerator> routine)
+		private class Routine
 		{
-			if (routine.Value.MoveNext())
+			public MonoBehaviour owner;
+			public IEnumerator steps;
+			public float resumeTime;
+		}
+
+		/// <summary>
+		/// Runs a coroutine to its next yield, and keeps it until the time it waits for.
+		/// </summary>
+		internal static void Resume(MonoBehaviour owner, IEnumerator steps)
+		{
+			if (steps.MoveNext())
 			{
-				WaitForSeconds wait = routine.Value.Current as WaitForSeconds;
-				resumeTimes.Add(Time.time + (wait == null ? 0 : wait.seconds));
-				routines.Add(routine);
+				WaitForSeconds wait = steps.Current as WaitForSeconds;
+				routines.Add(new Routine { owner = owner, steps = steps, resumeTime = Time.time + (wait == null ? 0 : wait.seconds) });
 			}
 		}
 

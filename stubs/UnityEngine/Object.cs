@@ -179,7 +179,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Engine.Resume(new KeyValuePair<MonoBehaviour, IEnumerator>(this, routine));
+			Engine.Resume(this, routine);
 		}
 	}
 

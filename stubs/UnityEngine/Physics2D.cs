@@ -68,13 +68,15 @@ namespace UnityEngine
 			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
 			foreach (GameObject item in Engine.scene)
 			{
-				if (item.activeInHierarchy && item.GetComponent<Collider2D>() != null && item.GetComponent<Collider2D>().enabled)
+				Collider2D collider = item.GetComponent<Collider2D>();
+				Rigidbody2D body = item.GetComponent<Rigidbody2D>();
+				if (item.activeInHierarchy && collider != null && collider.enabled)
 				{
-					colliders.Add(item.GetComponent<Collider2D>());
+					colliders.Add(collider);
 				}
-				if (item.activeInHierarchy && item.GetComponent<Rigidbody2D>() != null)
+				if (item.activeInHierarchy && body != null)
 				{
-					bodies.Add(item.GetComponent<Rigidbody2D>());
+					bodies.Add(body);
 				}
 			}
 			foreach (Rigidbody2D body in bodies)
@@ -87,11 +89,11 @@ namespace UnityEngine
 				List<Collider2D> contacts = new List<Collider2D>();
 				foreach (Collider2D other in colliders)
 				{
-					Rect after = own.Box();
+					Rect after = own.Box(), box = other.Box();
 					Rect path = after;
 					path.y = System.Math.Min(before.y, after.y);
 					path.height = System.Math.Max(before.y + before.height, after.y + after.height) - path.y;
-					if (other.gameObject == body.gameObject || !Overlap(other.isTrigger ? after : path, other.Box()))
+					if (other.gameObject == body.gameObject || !Overlap(other.isTrigger ? after : path, box))
 					{
 						continue;
 					}
@@ -101,7 +103,6 @@ namespace UnityEngine
 						{
 							continue;
 						}
-						Rect box = other.Box();
 						body.transform.position += new Vector3(0, box.y + box.height - after.y, 0);
 						body.velocity = new Vector2(0, 0);
 					}
