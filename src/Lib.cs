@@ -206,7 +206,7 @@ public class Lib : MonoBehaviour
 
     /// <summary>
     /// Takes whole seconds. Below one hour it gives minutes and seconds; from one hour it gives
-    /// hours and minutes (7384 gives 2 and 3). The day form starts only above one day.
+    /// hours and minutes (7384 gives 2 and 3). The day form starts from one day.
     /// </summary>
     public static string FloatToTimeString(float value)
     {
@@ -217,7 +217,7 @@ public class Lib : MonoBehaviour
         int minutes = (intValue % 3600) / 60;
         int heights = (intValue % 60);
 
-        if (days > 1)
+        if (days > 0)
         {
             tempStr += days + "天.";
             tempStr += hours + "小时.";

@@ -32,8 +32,9 @@ public class Player : MonoBehaviour
 	{
 		if (die)
 		{
-			// While die is set, the player is parked far below every frame.
+			// While die is set, the player is parked far below every frame and takes no taps.
 			transform.localPosition = new Vector3(0, -10000, 0);
+			return;
 		}
 		// Taps on NGUI widgets never charge or release a jump.
 		if (UICamera.isOverUI)
@@ -66,6 +67,7 @@ public class Player : MonoBehaviour
 				// At full force 4 the impulse is (56, 224).
 				rigid.AddForce(new Vector2(offX * force, offY * force));
 				anim.Play("fly");
+				GameDispatcher.GameEvent(GameEventName.SoundPlay, soundJetFly);
 			}
 
 			force = 0;
@@ -74,7 +76,6 @@ public class Player : MonoBehaviour
 			lastPosition = transform.position;
 
 			GameDispatcher.GameEvent(GameEventName.SoundStop, soundJetStart);
-			GameDispatcher.GameEvent(GameEventName.SoundPlay, soundJetFly);
 		}
 
 		// Game over fires once the player is more than 10 units from the last release or landing

@@ -47,7 +47,10 @@ public class SoundManager : MonoBehaviour
 		}
 		music.volume *= soundVolume;
 		
-		music.Play();
+		if (!music.isPlaying)
+		{
+			music.Play();
+		}
 
 		PlayerPrefs.SetFloat("soundVolume", soundVolume);
 		PlayerPrefs.Save();

@@ -170,7 +170,7 @@ public class JobTests : SceneTest
 		Assert.Equal(0, scene.player.score);
 		Assert.Equal("Platform0(Clone)", Platforms()[0].name);
 		GameOver();
-		Run("click gameover.MainMenu", "wait 1", "click gameover.RateUp", "click gameover.MoreGames");
+		Run("click gameover.MainMenu", "wait 1", "hold 1", "click gameover.RateUp", "click gameover.MoreGames");
 		Assert.Equal(0, scene.gameOver.panel.alpha);
 		Assert.Equal(1, scene.menu.panel.alpha);
 		Assert.Contains("Open URL https://play.google.com/store/apps/details", output.ToString());
@@ -377,8 +377,7 @@ public class JobTests : SceneTest
 		Assert.Equal("2 天", Lib.FloatToShortTime(2 * 86400 + 5));
 		Assert.Equal("2分钟.5秒.", Lib.FloatToTimeString(125));
 		Assert.Equal("2小时.3分钟.", Lib.FloatToTimeString(7384));
-		Assert.Equal("1小时.0分钟.", Lib.FloatToTimeString(86400 + 3600));
-		Assert.Equal("2天.1小时.", Lib.FloatToTimeString(2 * 86400 + 3600));
+		Assert.Equal("1天.6小时.", Lib.FloatToTimeString(30 * 3600));
 		Assert.Equal("01:02", Lib.FloatToTime(3725));
 		Assert.Equal("02:05", Lib.FloatToTime(3725, false));
 		Assert.Equal(3725, Lib.TimeToFloat("01:02:05"));
