@@ -166,34 +166,34 @@ public class Lib : MonoBehaviour
     {
         int intValue = (int)value;
         string tempStr = string.Empty;
-        int fSeconds = intValue / 86400;
-        int seconds = intValue / 3600;
+        int days = intValue / 86400;
+        int hours = intValue / 3600;
         int minutes = (intValue % 3600) / 60;
-        int heights = intValue % 60;
+        int seconds = intValue % 60;
 
-        if (seconds >= 24)
+        if (hours >= 24)
         {
-            tempStr += fSeconds + " 天";
+            tempStr += days + " 天";
         }
         else
-        if (seconds == 0)
+        if (hours == 0)
         {
             if (minutes < 10)
                 tempStr += "0";
 
             tempStr += minutes + ":";
 
-            if (heights < 10)
-                tempStr += "0";
-
-            tempStr += heights;
-        }
-        else
-        {
             if (seconds < 10)
                 tempStr += "0";
 
-            tempStr += seconds + ":";
+            tempStr += seconds;
+        }
+        else
+        {
+            if (hours < 10)
+                tempStr += "0";
+
+            tempStr += hours + ":";
 
             if (minutes < 10)
                 tempStr += "0";
@@ -215,7 +215,7 @@ public class Lib : MonoBehaviour
         int days = intValue / 86400;
         int hours = (intValue % 86400) / 3600;
         int minutes = (intValue % 3600) / 60;
-        int heights = (intValue % 60);
+        int seconds = (intValue % 60);
 
         if (days > 0)
         {
@@ -231,7 +231,7 @@ public class Lib : MonoBehaviour
             else
             {
                 tempStr += minutes + "分钟.";
-                tempStr += heights + "秒.";
+                tempStr += seconds + "秒.";
             }
 
         return tempStr;
@@ -252,7 +252,7 @@ public class Lib : MonoBehaviour
         string tempStr = string.Empty;
         int hours = intValue / 3600;
         int minutes = (intValue % 3600) / 60;
-        int heights = (intValue % 60);
+        int seconds = (intValue % 60);
 
         if (viewHour)
         {
@@ -273,10 +273,10 @@ public class Lib : MonoBehaviour
         {
             tempStr += ":";
 
-            if (heights < 10)
+            if (seconds < 10)
                 tempStr += "0";
 
-            tempStr += heights.ToString();
+            tempStr += seconds.ToString();
         }
 
         return tempStr;
