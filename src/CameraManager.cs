@@ -65,14 +65,14 @@ public class CameraManager : MonoBehaviour
 			// moving the layer onto it.
 			if (layers[i].localPosition.x < -1024)
 			{
-				Vector3 tempTargetPosition = layers[i].localPosition;
+				Vector3 currentPosition = layers[i].localPosition;
 				layers[i].position = targetPositions[i];
 				Vector3 pos = layers[i].localPosition;
 				pos.x += 1024;
 				layers[i].localPosition = pos;
 				targetPositions[i] = layers[i].position;
-				tempTargetPosition.x += 1024;
-				layers[i].localPosition = tempTargetPosition;
+				currentPosition.x += 1024;
+				layers[i].localPosition = currentPosition;
 			}
 		}
 	}

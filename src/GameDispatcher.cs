@@ -69,14 +69,14 @@ public class GameDispatcher{
 		// a foreach would make the enumerator throw.
 		if(stack == 0){
 			if(emptyEvents != null){
-				foreach(List<Action> item in emptyEvents.Values){
-					item.RemoveAll(delegate(Action item2) {return item2.Target.ToString() == "null";});
+				foreach(List<Action> handlers in emptyEvents.Values){
+					handlers.RemoveAll(delegate(Action handler) {return handler.Target.ToString() == "null";});
 				}
 			}
 
 			if(argsEvents != null){
-				foreach(List<Action<object[]>> item in argsEvents.Values){
-					item.RemoveAll(delegate(Action<object[]> item2) {return item2.Target.ToString() == "null";});
+				foreach(List<Action<object[]>> handlers in argsEvents.Values){
+					handlers.RemoveAll(delegate(Action<object[]> handler) {return handler.Target.ToString() == "null";});
 				}
 			}
 		}

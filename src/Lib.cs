@@ -34,12 +34,12 @@ public class Lib : MonoBehaviour
     {
         // The clone is reparented, and its local position, rotation and scale are reset, so the
         // prefab's own transform values are not kept.
-        GameObject obj1 = GameObject.Instantiate(obj) as GameObject;
-        obj1.transform.parent = parent;
-        obj1.transform.localPosition = Vector3.zero;
-        obj1.transform.localRotation = Quaternion.identity;
-        obj1.transform.localScale = Vector3.one;
-        return obj1;
+        GameObject clone = GameObject.Instantiate(obj) as GameObject;
+        clone.transform.parent = parent;
+        clone.transform.localPosition = Vector3.zero;
+        clone.transform.localRotation = Quaternion.identity;
+        clone.transform.localScale = Vector3.one;
+        return clone;
     }
 
     /// <summary>
@@ -78,20 +78,20 @@ public class Lib : MonoBehaviour
     /// </summary>
     public static T AddObject<T>(GameObject obj, Transform parent, bool active) where T : Component
     {
-        GameObject obj1 = GameObject.Instantiate(obj) as GameObject;
-        obj1.transform.parent = parent;
-        obj1.transform.localPosition = Vector3.zero;
-        obj1.transform.localRotation = Quaternion.identity;
-        obj1.transform.localScale = Vector3.one;
+        GameObject clone = GameObject.Instantiate(obj) as GameObject;
+        clone.transform.parent = parent;
+        clone.transform.localPosition = Vector3.zero;
+        clone.transform.localRotation = Quaternion.identity;
+        clone.transform.localScale = Vector3.one;
 
         // Only true changes anything; false leaves the clone as the template was.
         if (active)
         {
-            obj1.gameObject.SetActive(true);
+            clone.gameObject.SetActive(true);
         }
 
         // Returns null when the clone has no T component.
-        return obj1.GetComponent<T>();
+        return clone.GetComponent<T>();
     }
 
     /// <summary>

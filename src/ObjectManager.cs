@@ -71,13 +71,13 @@ public class ObjectManager : MonoBehaviour
 
 		// With offX 50, the horizontal gap is 25 to 75 plus the mesh width. With offY 50, the
 		// height shifts by -50 to 50.
-		float ofsetX = offX + Random.Range(-offX / 2, offX / 2);
-		float ofsetY = Random.Range(-offY, offY);
+		float offsetX = offX + Random.Range(-offX / 2, offX / 2);
+		float offsetY = Random.Range(-offY, offY);
 
 		// Every platform prefab needs a child named "Mesh", whose x scale is taken as the platform
 		// width.
-		curPosX += obj.transform.FindChild("Mesh").localScale.x + ofsetX;
-		curPosY += ofsetY;
+		curPosX += obj.transform.FindChild("Mesh").localScale.x + offsetX;
+		curPosY += offsetY;
 
 		objs.Add(obj);
 	}
