@@ -16,7 +16,7 @@ public class Game : MonoBehaviour
 
 	void Start()
 	{
-		player = FindObjectOfType<Player>() as Player;
+		player = FindObjectOfType<Player>();
 		player.scoreMax = PlayerPrefs.GetInt("scoreMax", 0);
 
 		GameDispatcher.Add(GameEventName.BonusGet, BonusGet);

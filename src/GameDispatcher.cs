@@ -15,8 +15,7 @@ public class GameDispatcher{
 			emptyEvents = new Dictionary<GameEventName,List<Action>>();
 		}
 		if(!emptyEvents.ContainsKey(eName)){
-			List<Action> newListAction = new List<Action>();
-			emptyEvents.Add(eName,newListAction);
+			emptyEvents.Add(eName,new List<Action>());
 		}
 
 		emptyEvents[eName].Add(proc);
@@ -28,8 +27,7 @@ public class GameDispatcher{
 			argsEvents = new Dictionary<GameEventName,List<Action<object[]>>>();
 		}
 		if(!argsEvents.ContainsKey(eName)){
-			List<Action<object[]>> newListAction = new List<Action<object[]>>();
-			argsEvents.Add(eName,newListAction);
+			argsEvents.Add(eName,new List<Action<object[]>>());
 		}
 		
 		argsEvents[eName].Add(proc);

@@ -87,7 +87,7 @@ public class Lib : MonoBehaviour
         // Only true changes anything; false leaves the clone as the template was.
         if (active)
         {
-            clone.gameObject.SetActive(true);
+            clone.SetActive(true);
         }
 
         // Returns null when the clone has no T component.
@@ -123,8 +123,7 @@ public class Lib : MonoBehaviour
         }
         // Empty entries are kept, and null input is treated as empty, so the result always has at
         // least one element.
-        string[] varLine = data.Split(new string[]{ split}, System.StringSplitOptions.None);
-        return varLine;
+        return data.Split(new string[]{ split}, System.StringSplitOptions.None);
     }
 
     /// <summary>
@@ -290,8 +289,7 @@ public class Lib : MonoBehaviour
         // Needs exactly the h:m:s form with three parts; fewer parts throw. For example,
         // "01:02:05" gives 3725.
         string[] strs = value.Split(new string[] {":"}, System.StringSplitOptions.None);
-        int result = StrToInt(strs[0])*3600 + StrToInt(strs[1])*60 + StrToInt(strs[2]);
-        return result;
+        return StrToInt(strs[0])*3600 + StrToInt(strs[1])*60 + StrToInt(strs[2]);
     }
 
     #endregion
@@ -342,14 +340,12 @@ public class Lib : MonoBehaviour
     public static int GetArgInt(XmlNode node, string arg)
     {
         // The attribute must exist; a missing one makes the Attributes indexer return null.
-        int result = StrToInt(node.Attributes[arg].Value);
-        return result;
+        return StrToInt(node.Attributes[arg].Value);
     }
 
     public static float GetArgFloat(XmlNode node, string arg)
     {
-        float result = StrToFloat(node.Attributes[arg].Value);
-        return result;
+        return StrToFloat(node.Attributes[arg].Value);
     }
 
     public static string GetArgStr(XmlNode node, string arg)

@@ -18,7 +18,7 @@ public class ObjectManager : MonoBehaviour
 	{
 		objs = new List<Platforma>();
 
-		player = FindObjectOfType<Player>() as Player;
+		player = FindObjectOfType<Player>();
 
 		GameDispatcher.Add(GameEventName.PlayerLanded, PlayerLanded);
 		GameDispatcher.Add(GameEventName.GameRepeat, GameRepeat);

@@ -55,7 +55,7 @@ public class Player : MonoBehaviour
 				force = 4;
 			}
 			fire.gameObject.SetActive(true);
-			fire.transform.localScale = new Vector3(1, force, 1);
+			fire.localScale = new Vector3(1, force, 1);
 		}
 		if (Input.GetMouseButtonUp(0) && !fly)
 		{

@@ -29,8 +29,7 @@ public class UIFader : MonoBehaviour
 				{
 					// Clones the first Fader in the scene, 5 depth below the panel so it draws
 					// behind it.
-					Fader fader1 = FindObjectOfType<Fader>() as Fader;
-					fader = Lib.AddObject(fader1, transform.parent, true);
+					fader = Lib.AddObject(FindObjectOfType<Fader>(), transform.parent, true);
 					fader.name = "Fader";
 					fader.GetComponent<UIPanel>().depth = panel.depth - 5;
 				}

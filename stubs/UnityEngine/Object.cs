@@ -78,11 +78,6 @@ namespace UnityEngine
 			Engine.scene.Add(this);
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public Transform transform
 		{
 			get { return (Transform)components[0]; }
